@@ -101,11 +101,9 @@ public class ShipmentDialog : BaseDialog<ShipmentDialog>
 
         this._cargo_BigBox = this.PanelTran.Find("Cargo/Cargo_BigBox");
         this._cargo_SmallBox = this.PanelTran.Find("Cargo/Cargo_SmallBox");
-        // Lines 100 to 102 each overwrite _cargo_BigBox, so after Init it holds the Cargo_Wood
-        // transform, and the red drum, white drum and wood fields stay null.
-        this._cargo_BigBox = this.PanelTran.Find("Cargo/Cargo_RedOilDrum");
-        this._cargo_BigBox = this.PanelTran.Find("Cargo/Cargo_WhiteOilDrum");
-        this._cargo_BigBox = this.PanelTran.Find("Cargo/Cargo_Wood");
+        this._cargo_RedOilDurm = this.PanelTran.Find("Cargo/Cargo_RedOilDrum");
+        this._cargo_WhiteOilDrum = this.PanelTran.Find("Cargo/Cargo_WhiteOilDrum");
+        this._cargo_Wood = this.PanelTran.Find("Cargo/Cargo_Wood");
 
         this._vehiclePos = this.PanelTran.Find("VehiclePos");
         this._miniGame.VehiclePos = this._vehiclePos;
@@ -137,6 +135,8 @@ public class ShipmentDialog : BaseDialog<ShipmentDialog>
         // The event sits at time 1.0 of the black-cut clip, so OnBlackCutEnd only fires if the
         // clip is at least that long.
         animLoder.AddAnimationEvent(this._anim.GetClip(ANIM_BLACK_CUT), 1.0f, this.OnBlackCutEnd);
+        animLoder.AddAnimationEvent(this._anim.GetClip(MINI_GAME_IN), 1.0f, this.OnAnimMiniGameInEndHandle);
+        animLoder.AddAnimationEvent(this._anim.GetClip(MINI_GAME_OUT), 1.0f, this.OnAnimMiniGameOutEndHandle);
     }
 
     public override void CanvasShowLogic()
@@ -234,6 +234,10 @@ public class ShipmentDialog : BaseDialog<ShipmentDialog>
         // unfinished; ThrowCargoSucc sets it.
         this._miniGame.isShipmentFinish = false;
         BaseSinglton<CameraManager>.Instance.CameraShipment.SetOriginalPos();
+        if (this._miniGameCompleteHandle != null)
+        {
+            this._miniGameCompleteHandle();
+        }
     }
 
     private void OnAnimMiniGameInEndHandle()

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The interface sounds, each played over an audio source of its own.
+/// </summary>
+public class UISounds : BaseSinglton<UISounds>
+{
+    public enum UISoundType
+    {
+        BtnClick,
+        UpgradeSuccess,
+        MedicalMiniGame
+    }
+
+    private Dictionary<UISoundType, AudioSource> _sources = new Dictionary<UISoundType, AudioSource>();
+
+    public UISounds()
+    {
+        Transform root = new GameObject("UISounds").transform;
+        foreach (UISoundType soundType in new UISoundType[] { UISoundType.BtnClick, UISoundType.UpgradeSuccess, UISoundType.MedicalMiniGame })
+        {
+            this._sources[soundType] = root.Find(soundType.ToString()).GetComponent<AudioSource>();
+        }
+    }
+
+    public void PlaySound(UISoundType soundType)
+    {
+        this._sources[soundType].Play();
+    }
+
+    public void StopSound(UISoundType soundType)
+    {
+        this._sources[soundType].Stop();
+    }
+}
