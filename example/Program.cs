@@ -1,5 +1,4 @@
-// Plays the engine's part for the start: puts the first scene's GameEntry in place, calls its Start
-// as the engine does, then clicks the title screen's start button as a player would.
+// Plays the engine's part: calls Start on the first scene's GameEntry, then presses Start as a player.
 using System;
 using CitySimulation;
 using UnityEngine;
@@ -9,7 +8,6 @@ public static class Program
 {
     public static void Main()
     {
-        Console.OutputEncoding = System.Text.Encoding.UTF8;
         GameObject entry = new GameObject("GameEntry");
         entry.AddComponent<GameEntry>();
         entry.SendMessage("Start", null);
@@ -18,18 +16,12 @@ public static class Program
         Transform panel = title.PanelTran;
         Camera preview = GameObject.Find("CameraChooseVehicle").GetComponent<Camera>();
         Texture shown = panel.Find("CameraShowTexture").GetComponent<RawImage>().texture;
-        Console.WriteLine("Title screen shown: " + title.IsVisble);
-        Console.WriteLine("Logo: " + (panel.Find("ImgLogoCN").gameObject.activeSelf ? "ImgLogoCN" : "") + (panel.Find("ImgLogoEN").gameObject.activeSelf ? "ImgLogoEN" : ""));
-        Console.WriteLine("Start button: " + panel.Find("BtnStart/TxtBtn").GetComponent<Text>().text);
-        Console.WriteLine("Preview camera renders into the shown " + shown.width + "x" + shown.height + " texture: "
-            + (preview.gameObject.activeSelf && preview.enabled && preview.targetTexture == shown));
+        Console.WriteLine("Title screen: " + title.IsVisble + ", CN logo: " + panel.Find("ImgLogoCN").gameObject.activeSelf + ", EN logo: " + panel.Find("ImgLogoEN").gameObject.activeSelf);
+        Console.WriteLine("Button: " + panel.Find("BtnStart/TxtBtn").GetComponent<Text>().text);
+        Console.WriteLine("Preview renders into the shown " + shown.width + "x" + shown.height + " texture: " + (preview.gameObject.activeSelf && preview.enabled && preview.targetTexture == shown));
 
         panel.Find("BtnStart").GetComponent<MultiImageButton>().onClick.Invoke();
-        Console.WriteLine("Pressed Start.");
-        Console.WriteLine("Title screen shown: " + title.IsVisble);
-        Console.WriteLine("Control screen shown: " + BaseDialog<ControlDialog>.Instance.IsVisble);
-        Console.WriteLine("Loading screen shown: " + BaseDialog<LoadingResDialog>.Instance.IsVisble);
-        Console.WriteLine("Guide started: " + BaseSinglton<GuideManager>.Instance.IsGuiding);
-        Console.WriteLine("Drive state: " + BaseSinglton<VehicleManager>.Instance.CurDriveState + ", vehicle driven: " + BaseSinglton<VehicleManager>.Instance.IsDriven);
+        Console.WriteLine("Start pressed. Title screen: " + title.IsVisble + ", controls: " + BaseDialog<ControlDialog>.Instance.IsVisble + ", loading: " + BaseDialog<LoadingResDialog>.Instance.IsVisble);
+        Console.WriteLine("Guide: " + BaseSinglton<GuideManager>.Instance.IsGuiding + ", drive state: " + BaseSinglton<VehicleManager>.Instance.CurDriveState + ", driven: " + BaseSinglton<VehicleManager>.Instance.IsDriven);
     }
 }

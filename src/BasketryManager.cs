@@ -17,7 +17,7 @@ namespace CitySimulation
 
         public OpenBasketryDoorHandle SetOpenBasketryDoorHandle;
 
-        private BasketryState _truckState = BasketryState.Default;
+        private BasketryState _truckState;
 
         /// <summary>Beginning the shipment opens the door.</summary>
         public BasketryState SetTruckState
@@ -52,6 +52,6 @@ namespace CitySimulation
     /// </summary>
     public class MissionManager : BaseSinglton<MissionManager>
     {
-        public MissionType CurMissionType = MissionType.None;
+        public MissionType CurMissionType;
     }
 }

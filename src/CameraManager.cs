@@ -72,8 +72,8 @@ namespace CitySimulation
         {
             Transform vehicle = BaseSinglton<VehicleManager>.Instance.CurVehicleTran;
             double yaw = vehicle.eulerAngles.y * Math.PI / 180.0;
-            Vector3 behind = new Vector3((float)-Math.Sin(yaw), 0f, (float)-Math.Cos(yaw)) * FOLLOW_DISTANCE;
-            this._camera.transform.position = vehicle.position + behind + new Vector3(0f, FOLLOW_HEIGHT, 0f);
+            Vector3 pos = vehicle.position;
+            this._camera.transform.position = new Vector3(pos.x - (float)Math.Sin(yaw) * FOLLOW_DISTANCE, pos.y + FOLLOW_HEIGHT, pos.z - (float)Math.Cos(yaw) * FOLLOW_DISTANCE);
             float pitch = (float)(Math.Atan2(FOLLOW_HEIGHT, FOLLOW_DISTANCE) * 180.0 / Math.PI);
             this._camera.transform.eulerAngles = new Vector3(pitch, vehicle.eulerAngles.y, 0f);
         }
@@ -85,18 +85,15 @@ namespace CitySimulation
     public class CameraShipment : CameraBase
     {
         private Vector3 _originalPos;
-        private Vector3 _originalAngles;
 
         public CameraShipment() : base("CameraShipment")
         {
             this._originalPos = this._camera.transform.position;
-            this._originalAngles = this._camera.transform.eulerAngles;
         }
 
         public void SetOriginalPos()
         {
             this._camera.transform.position = this._originalPos;
-            this._camera.transform.eulerAngles = this._originalAngles;
         }
     }
 }

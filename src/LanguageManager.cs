@@ -22,13 +22,10 @@ public class LanguageManager : BaseSinglton<LanguageManager>
     {
         this._curLanguageType = Application.systemLanguage == SystemLanguage.Chinese ? LanguageType.Chinese : LanguageType.English;
         int column = this._curLanguageType == LanguageType.Chinese ? 1 : 2;
-        foreach (string line in Resources.Load<TextAsset>(LANGUAGE_TABLE_PATH).text.Split('\n'))
+        foreach (string line in Resources.Load<TextAsset>(LANGUAGE_TABLE_PATH).text.Trim().Split('\n'))
         {
-            string[] cells = line.TrimEnd('\r').Split('\t');
-            if (cells.Length > column)
-            {
-                this._texts[int.Parse(cells[0])] = cells[column];
-            }
+            string[] cells = line.Split('\t');
+            this._texts[int.Parse(cells[0])] = cells[column];
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,7 +19,7 @@ public class UISounds : BaseSinglton<UISounds>
     public UISounds()
     {
         Transform root = new GameObject("UISounds").transform;
-        foreach (UISoundType soundType in new UISoundType[] { UISoundType.BtnClick, UISoundType.UpgradeSuccess, UISoundType.MedicalMiniGame })
+        foreach (UISoundType soundType in Enum.GetValues(typeof(UISoundType)))
         {
             this._sources[soundType] = root.Find(soundType.ToString()).GetComponent<AudioSource>();
         }

@@ -14,9 +14,8 @@ namespace CitySimulation
     public class VehicleManager : BaseSinglton<VehicleManager>
     {
         private GameObject _curVehicle = new GameObject("CurVehicle");
-        private DriveState _driveState = DriveState.None;
+        private DriveState _driveState;
         private bool _isDriven;
-        private bool _isGearP = true;
 
         public DriveState CurDriveState
         {
@@ -26,11 +25,6 @@ namespace CitySimulation
         public bool IsDriven
         {
             get { return this._isDriven; }
-        }
-
-        public bool IsGearP
-        {
-            get { return this._isGearP; }
         }
 
         public Transform CurVehicleTran
@@ -51,13 +45,12 @@ namespace CitySimulation
         public void DriveCurVehicle()
         {
             this._isDriven = true;
-            this._isGearP = false;
         }
 
+        /// <summary>Stopped in gear P, the vehicle is no longer driven.</summary>
         public void StopCurVehicleToGearP()
         {
             this._isDriven = false;
-            this._isGearP = true;
         }
 
         public void SetCurVehiclePosition(Vector3 position)

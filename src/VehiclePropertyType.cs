@@ -1,6 +1,3 @@
-/// <summary>
-/// The properties of a vehicle that can be upgraded.
-/// </summary>
 public enum VehiclePropertyType
 {
     Power,

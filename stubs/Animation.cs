@@ -21,9 +21,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Each clip plays on its own, as if the missing prefab kept them on separate layers.
-    /// </summary>
+    /// <summary>Each clip plays on its own, as if on a layer of its own.</summary>
     public class Animation : Behaviour
     {
         private static List<Animation> _all = new List<Animation>();
@@ -36,7 +34,7 @@ namespace UnityEngine
             _all.Add(this);
         }
 
-        /// <summary>That clip; a blank one-second clip where the prefab has none.</summary>
+        /// <summary>A blank one-second clip where the prefab has none.</summary>
         public AnimationClip GetClip(string name)
         {
             if (!this._clips.ContainsKey(name))
@@ -64,10 +62,7 @@ namespace UnityEngine
             return this._playingTimes.ContainsKey(name);
         }
 
-        /// <summary>
-        /// Plays one engine frame: every playing clip moves on by the time step, a clip stops at its
-        /// end, and each event passed is sent by function name to the components of its object.
-        /// </summary>
+        /// <summary>One engine frame: clips move on, stop at their end and send the events passed.</summary>
         public static void PlayFrame(float deltaTime)
         {
             foreach (Animation anim in _all.ToArray())

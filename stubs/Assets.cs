@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: assets, screen, system settings and saved preferences.
+// Stand-in for the Unity engine: assets, a fixed screen, system settings and saved preferences in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,24 +32,16 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public int depth;
-        public RenderTextureFormat format;
-
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
-            this.format = format;
         }
     }
 
     public static class Resources
     {
-        /// <summary>
-        /// A TextAsset is read from Resources/path.txt beside the program; any other asset is a
-        /// blank placeholder named after the path.
-        /// </summary>
+        /// <summary>A TextAsset is read from Resources/path.txt; anything else is a blank placeholder.</summary>
         public static T Load<T>(string path) where T : Object, new()
         {
             T asset = new T();
@@ -63,7 +55,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A fixed screen.</summary>
     public static class Screen
     {
         public static int width = 1920;
@@ -89,7 +80,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept in memory for the run.</summary>
     public static class PlayerPrefs
     {
         private static Dictionary<string, int> _ints = new Dictionary<string, int>();
@@ -111,7 +101,6 @@ namespace UnityEngine
         public RenderTexture targetTexture;
     }
 
-    /// <summary>Knows only whether it plays.</summary>
     public class AudioSource : Behaviour
     {
         private bool _isPlaying;

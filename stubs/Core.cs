@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>Copies a blank placeholder: the clone is a new blank object under the parent.</summary>
+        /// <summary>A placeholder's clone is blank too.</summary>
         public static GameObject Instantiate(GameObject original, Transform parent = null)
         {
             GameObject clone = new GameObject(original.name + "(Clone)");
@@ -21,13 +21,12 @@ namespace UnityEngine
         {
             obj.transform.SetParent(null);
             obj.SetActive(false);
-            GameObject._scene.Remove(obj);
         }
     }
 
     public class GameObject : Object
     {
-        internal static List<GameObject> _scene = new List<GameObject>();
+        private static List<GameObject> _scene = new List<GameObject>();
 
         private List<Component> _components = new List<Component>();
         private bool _activeSelf = true;
@@ -50,7 +49,7 @@ namespace UnityEngine
             get { return this._activeSelf; }
         }
 
-        /// <summary>The scene object of that name; a blank one where the missing scene would hold it.</summary>
+        /// <summary>Makes a blank one where the missing scene would hold it.</summary>
         public static GameObject Find(string name)
         {
             foreach (GameObject go in _scene)
@@ -68,7 +67,7 @@ namespace UnityEngine
             this._activeSelf = value;
         }
 
-        /// <summary>Adds a T where the object has none, as the missing prefab would have held it.</summary>
+        /// <summary>Adds a T where the object has none.</summary>
         public T GetComponent<T>() where T : Component, new()
         {
             foreach (Component component in this._components)
@@ -89,7 +88,6 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>Calls the method of that name on every component that has one.</summary>
         public void SendMessage(string methodName, object value)
         {
             foreach (Component component in this._components.ToArray())
@@ -159,7 +157,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The child at that path, making blank children where the missing prefab would hold them.</summary>
+        /// <summary>Makes blank children where the missing prefab would hold them.</summary>
         public Transform Find(string path)
         {
             Transform current = this;
@@ -185,23 +183,6 @@ namespace UnityEngine
         }
     }
 
-    public struct Vector2
-    {
-        public float x;
-        public float y;
-
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
-
-        public static implicit operator Vector3(Vector2 v)
-        {
-            return new Vector3(v.x, v.y, 0f);
-        }
-    }
-
     public struct Vector3
     {
         public float x;
@@ -213,16 +194,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
-        }
-
-        public static Vector3 operator +(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        }
-
-        public static Vector3 operator *(Vector3 a, float d)
-        {
-            return new Vector3(a.x * d, a.y * d, a.z * d);
         }
 
         public static float Distance(Vector3 a, Vector3 b)

@@ -17,7 +17,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (UnityAction call in this._listeners.ToArray())
+            foreach (UnityAction call in this._listeners)
             {
                 call();
             }
@@ -52,7 +52,7 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public Vector2 position;
+        public Vector3 position;
     }
 
     public interface IPointerDownHandler
