@@ -18,7 +18,7 @@ public class UISounds : BaseSinglton<UISounds>
 
     public UISounds()
     {
-        Transform root = new GameObject("UISounds").transform;
+        Transform root = GameObject.Instantiate(Resources.Load<GameObject>("UI/UISounds")).transform;
         foreach (UISoundType soundType in Enum.GetValues(typeof(UISoundType)))
         {
             this._sources[soundType] = root.Find(soundType.ToString()).GetComponent<AudioSource>();

@@ -13,7 +13,7 @@ namespace CitySimulation
     /// </summary>
     public class VehicleManager : BaseSinglton<VehicleManager>
     {
-        private GameObject _curVehicle = new GameObject("CurVehicle");
+        private GameObject _curVehicle = GameObject.Instantiate(Resources.Load<GameObject>("Vehicle/CurVehicle"));
         private DriveState _driveState;
         private bool _isDriven;
 

@@ -34,7 +34,7 @@ internal static class Game
     public static bool Sound(UISounds.UISoundType soundType)
     {
         UISounds sounds = UISounds.Instance;
-        return GameObject.Find("UISounds").transform.Find(soundType.ToString()).GetComponent<AudioSource>().isPlaying;
+        return GameObject.Find("UISounds(Clone)").transform.Find(soundType.ToString()).GetComponent<AudioSource>().isPlaying;
     }
 
     /// <summary>The next use of that singleton makes a new one.</summary>
