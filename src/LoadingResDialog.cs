@@ -29,12 +29,12 @@ namespace CitySimulation
     /// </summary>
     public class LoadingPoint
     {
-        public delegate void CompeleteHandle
+        public delegate void CompleteHandle
             ();
 
-        public void CompeletePoint(CompeleteHandle compeleteHandle)
+        public void CompeletePoint(CompleteHandle completeHandle)
         {
-            compeleteHandle();
+            completeHandle();
             BaseDialog<LoadingResDialog>.Instance.OnPointComplete();
         }
     }

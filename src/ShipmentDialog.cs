@@ -16,7 +16,7 @@ public class ShipmentDialog : BaseDialog<ShipmentDialog>
     public delegate void AnimEventHandle
         ();
 
-    private const string CARGO_SMAL_LBOX = "Cargo_SmallBox";
+    private const string CARGO_SMALL_BOX = "Cargo_SmallBox";
     private const string CARGO_BIG_BOX = "Cargo_BigBox";
     private const string CARGO_RED_OILDRUM = "Cargo_RedOilDrum";
     private const string CARGO_WHITE_OILDRUM = "Cargo_WhiteOilDrum";
@@ -51,7 +51,7 @@ public class ShipmentDialog : BaseDialog<ShipmentDialog>
 
     private Transform _cargo_BigBox;
     private Transform _cargo_SmallBox;
-    private Transform _cargo_RedOilDurm;
+    private Transform _cargo_RedOilDrum;
     private Transform _cargo_WhiteOilDrum;
     private Transform _cargo_Wood;
 
@@ -101,7 +101,7 @@ public class ShipmentDialog : BaseDialog<ShipmentDialog>
 
         this._cargo_BigBox = this.PanelTran.Find("Cargo/Cargo_BigBox");
         this._cargo_SmallBox = this.PanelTran.Find("Cargo/Cargo_SmallBox");
-        this._cargo_RedOilDurm = this.PanelTran.Find("Cargo/Cargo_RedOilDrum");
+        this._cargo_RedOilDrum = this.PanelTran.Find("Cargo/Cargo_RedOilDrum");
         this._cargo_WhiteOilDrum = this.PanelTran.Find("Cargo/Cargo_WhiteOilDrum");
         this._cargo_Wood = this.PanelTran.Find("Cargo/Cargo_Wood");
 
@@ -131,12 +131,12 @@ public class ShipmentDialog : BaseDialog<ShipmentDialog>
 
         this._btnPause.onClick.AddListener(() => { this.OnBtnClick(this._btnPause); });
 
-        AnimationEventLoader animLoder = AnimationEventLoader.BuildBind(this._anim);
+        AnimationEventLoader animLoader = AnimationEventLoader.BuildBind(this._anim);
         // The event sits at time 1.0 of the black-cut clip, so OnBlackCutEnd only fires if the
         // clip is at least that long.
-        animLoder.AddAnimationEvent(this._anim.GetClip(ANIM_BLACK_CUT), 1.0f, this.OnBlackCutEnd);
-        animLoder.AddAnimationEvent(this._anim.GetClip(MINI_GAME_IN), 1.0f, this.OnAnimMiniGameInEndHandle);
-        animLoder.AddAnimationEvent(this._anim.GetClip(MINI_GAME_OUT), 1.0f, this.OnAnimMiniGameOutEndHandle);
+        animLoader.AddAnimationEvent(this._anim.GetClip(ANIM_BLACK_CUT), 1.0f, this.OnBlackCutEnd);
+        animLoader.AddAnimationEvent(this._anim.GetClip(MINI_GAME_IN), 1.0f, this.OnAnimMiniGameInEndHandle);
+        animLoader.AddAnimationEvent(this._anim.GetClip(MINI_GAME_OUT), 1.0f, this.OnAnimMiniGameOutEndHandle);
     }
 
     public override void CanvasShowLogic()

@@ -35,8 +35,8 @@ public class StartDialog : BaseDialog<StartDialog>
 
         this._btnStart.onClick.AddListener(() => { this.OnBtnClick(this._btnStart); });
 
-        AnimationEventLoader animLoder = AnimationEventLoader.BuildBind(this._anim);
-        animLoder.AddAnimationEvent(this._anim.GetClip(ANIM_NAME_OUT), 1.0f, this.OnAnimOutEnd);
+        AnimationEventLoader animLoader = AnimationEventLoader.BuildBind(this._anim);
+        animLoader.AddAnimationEvent(this._anim.GetClip(ANIM_NAME_OUT), 1.0f, this.OnAnimOutEnd);
 
         // Sized to the screen at Init, so a later resolution change keeps the old size. Depth 32
         // with ARGB32 colour.

@@ -13,7 +13,7 @@ public class UpgradeMakeSureDialog : BaseDialog<UpgradeMakeSureDialog>
 
     private const string ICON_POWER_PATH = "Icon/Image_Icon_Upgrade_1";
     private const string ICON_CONTROL_PATH = "Icon/Image_Icon_Upgrade_2";
-    private const string ICON_DURBALE_PATH = "Icon/Image_Icon_Upgrade_3";
+    private const string ICON_DURABLE_PATH = "Icon/Image_Icon_Upgrade_3";
     
     private const string ANIM_NAME_IN = "UI_Window_In";
     private const string ANIM_NAME_OUT = "UI_Window_Out";
@@ -57,10 +57,10 @@ public class UpgradeMakeSureDialog : BaseDialog<UpgradeMakeSureDialog>
         this._btnUpgrade.onClick.AddListener(() => { this.OnBtnClick(this._btnUpgrade); });
         this._btnClose.onClick.AddListener(() => { this.OnBtnClick(this._btnClose); });
 
-        AnimationEventLoader animLoder = AnimationEventLoader.BuildBind(this._anim);
+        AnimationEventLoader animLoader = AnimationEventLoader.BuildBind(this._anim);
         // The out clip hides the dialog at time 1.0; HideByAnim relies on this event to finish
         // closing.
-        animLoder.AddAnimationEvent(this._anim.GetClip(ANIM_NAME_OUT), 1.0f, this.Hide);
+        animLoader.AddAnimationEvent(this._anim.GetClip(ANIM_NAME_OUT), 1.0f, this.Hide);
     }
 
     public override void CanvasShowLogic()
@@ -154,7 +154,7 @@ public class UpgradeMakeSureDialog : BaseDialog<UpgradeMakeSureDialog>
                 break;
             case VehiclePropertyType.Durable:
                 this._txtInfo.text = LanguageManager.Instance.GetValue(1017008);
-                this._iconProperty.sprite = UITools.LoadSprite(ICON_DURBALE_PATH);
+                this._iconProperty.sprite = UITools.LoadSprite(ICON_DURABLE_PATH);
                 break;
         }
 
