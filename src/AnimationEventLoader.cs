@@ -6,8 +6,7 @@ using UnityEngine;
 /// </summary>
 public class AnimationEventLoader : MonoBehaviour
 {
-    public delegate void AnimationEventHandle
-        ();
+    public delegate void AnimationEventHandle();
 
     private List<AnimationEventHandle> _handles = new List<AnimationEventHandle>();
 

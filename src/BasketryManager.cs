@@ -5,8 +5,7 @@ namespace CitySimulation
     /// </summary>
     public class BasketryManager : BaseSinglton<BasketryManager>
     {
-        public delegate void OpenBasketryDoorHandle
-            ();
+        public delegate void OpenBasketryDoorHandle();
 
         public enum BasketryState
         {

@@ -29,8 +29,7 @@ namespace CitySimulation
     /// </summary>
     public class LoadingPoint
     {
-        public delegate void CompleteHandle
-            ();
+        public delegate void CompleteHandle();
 
         public void CompeletePoint(CompleteHandle completeHandle)
         {

@@ -8,8 +8,7 @@ namespace CitySimulation
     /// </summary>
     public class PointerHandleEvent : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
     {
-        public delegate void PointerHandle
-            (PointerEventData eventData);
+        public delegate void PointerHandle(PointerEventData eventData);
 
         public event PointerHandle OnDown;
         public event PointerHandle OnDragEvent;

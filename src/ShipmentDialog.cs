@@ -10,11 +10,9 @@ using CitySimulation;
 /// </summary>
 public class ShipmentDialog : BaseDialog<ShipmentDialog>
 {
-    public delegate void OnMiniGameCompleteHandle
-        ();
+    public delegate void OnMiniGameCompleteHandle();
 
-    public delegate void AnimEventHandle
-        ();
+    public delegate void AnimEventHandle();
 
     private const string CARGO_SMALL_BOX = "Cargo_SmallBox";
     private const string CARGO_BIG_BOX = "Cargo_BigBox";

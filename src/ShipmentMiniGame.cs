@@ -134,8 +134,7 @@ namespace CitySimulation
     /// </summary>
     public class ShipmentCargosShowItem : UIComItem
     {
-        public delegate void ThrowCargoSuccHandle
-            ();
+        public delegate void ThrowCargoSuccHandle();
 
         public ThrowCargoSuccHandle throwCargoSuccHandle;
 

@@ -8,8 +8,7 @@ using UnityEngine.Events;
 /// </summary>
 public class UpgradeMakeSureDialog : BaseDialog<UpgradeMakeSureDialog> 
 {
-    public delegate void UpgradeLogicHandle
-        ();
+    public delegate void UpgradeLogicHandle();
 
     private const string ICON_POWER_PATH = "Icon/Image_Icon_Upgrade_1";
     private const string ICON_CONTROL_PATH = "Icon/Image_Icon_Upgrade_2";
